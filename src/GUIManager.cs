@@ -773,6 +773,7 @@ public class GUIManager : MonoBehaviour {
 			GUI.DrawTexture (buttonRec3, btnSettingNormal); 
 			GUI.DrawTexture (buttonRec4, btnMinimapNormal); 
 			GUI.DrawTexture (buttonRec5, btnMainMenuNormal); 
+			GUI.DrawTexture (buttonRec6, btnTutorialNormal); 
 			if (buttonRec6.Contains (Event.current.mousePosition)) {
 				if(Event.current.type == EventType.mouseDown){
 					// Each panel button saves the minimap state in chex before hiding the buttons,
@@ -782,7 +783,7 @@ public class GUIManager : MonoBehaviour {
 					// Loads scene index 1 directly, without the fade used when leaving.
 					Application.LoadLevel(1);
 				} else {
-					GUI.DrawTexture (buttonRec, btnLocatorHover); 
+					GUI.DrawTexture (buttonRec6, btnTutorialHover); 
 				}	
 			}
 			if (buttonRec.Contains (Event.current.mousePosition)) {
