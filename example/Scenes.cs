@@ -74,11 +74,12 @@ namespace Example
 				("images", Landmarks.Select(l => Blank(l.name + "Picture")).ToArray()));
 			Add<GUIHelp>(Make("GUIHelp"));
 
-			GameObject[] music = Enumerable.Range(1, 6).Select(i => Make("Music" + i)).ToArray();
+			// The six music sources sit under the MusicManager, so they are kept with it across loads.
+			GameObject musicManager = Make("MusicManager");
+			GameObject[] music = Enumerable.Range(1, 6).Select(i => Make("Music" + i, default(Vector3), musicManager.transform)).ToArray();
 			foreach (GameObject m in music) m.AddComponent<AudioSource>();
 			Add<SettingsConfig>(Make("SettingsConfig"), ("music1", music[0]), ("music2", music[1]), ("music3", music[2]),
 				("music4", music[3]), ("music5", music[4]), ("music6", music[5]));
-			GameObject musicManager = Make("MusicManager");
 			Add<SoundManager>(musicManager,
 				("Soundtracks", new[] { new AudioClip("Campus Theme", 20), new AudioClip("Morning Walk", 16), new AudioClip("Evening Song", 18) }),
 				("Source1", music[0]), ("Source2", music[1]), ("Source3", music[2]),
@@ -95,7 +96,7 @@ namespace Example
 			for (int i = Landmarks.Length + 1; activated.Count < 26; i++)
 				if (i != 10) activated.Add(Make("l" + i));
 			GameObject npc = Make("NPCs");
-			NPC(npc, "npcWalker", "dialogue_walk", new Vector3(200, 0, 120), new Vector3(206, 0, 120), new Vector3(206, 0, 126));
+			NPC(npc, "npcWalker", "dialogue_walk", new Vector3(200, 0, 120), new Vector3(200, 0, 120), new Vector3(206, 0, 120), new Vector3(206, 0, 126));
 			NPC(npc, "npcGuard", "dialogue_idle", new Vector3(260, 0, 90));
 			GameObject models = Make("Models");
 			Add<BulletinInstance>(Make("InfoBoard", new Vector3(330, 0, 80), models.transform),
