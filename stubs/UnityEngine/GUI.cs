@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's immediate-mode GUI (UnityEngine namespace). Groups, areas and
 // scroll views shift drawing and Event.current.mousePosition into their local coordinates. Nothing
 // is rendered: the Repaint pass records each draw (kind, rect on screen, text or texture name, the
-// style's name, alpha when below 1) in Host.Draws, which stands in for the renderer.
+// style's name, GUI.color's tint when not white, alpha when below 1) in Host.Draws, which stands in
+// for the renderer.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,7 +18,6 @@ namespace UnityEngine
 		public static Event current;
 		public EventType type;
 		public int button;
-		public KeyCode keyCode;
 		readonly Vector2 screenPosition;
 
 		internal Event(EventType type, Vector2 screenPosition)
@@ -71,6 +71,7 @@ namespace UnityEngine
 			float alpha = Mathf.Clamp(color.a, 0, 1);
 			Host.Draws.Add(kind + " " + onScreen + (content == "" ? "" : " " + content)
 				+ (style != null && style.name != "" ? " [" + style.name + "]" : "")
+				+ (color.r < 1 || color.g < 1 || color.b < 1 ? " color=" + Mathf.Format(color.r) + "," + Mathf.Format(color.g) + "," + Mathf.Format(color.b) : "")
 				+ (alpha < 1 ? " alpha=" + Mathf.Format(alpha) : "")
 				+ (rotation % 360 != 0 ? " rotated=" + Mathf.Format(rotation % 360) : ""));
 		}

@@ -360,7 +360,7 @@ namespace UnityEngine
 			foreach (KeyCode k in down)
 				return k >= KeyCode.Mouse0 && k <= KeyCode.Mouse6
 					? new Event(EventType.MouseDown, mouse) { button = k - KeyCode.Mouse0 }
-					: new Event(EventType.KeyDown, mouse) { keyCode = k };
+					: new Event(EventType.KeyDown, mouse);
 			foreach (KeyCode k in up)
 				if (k >= KeyCode.Mouse0 && k <= KeyCode.Mouse6)
 					return new Event(EventType.MouseUp, mouse) { button = k - KeyCode.Mouse0 };

@@ -70,10 +70,7 @@ namespace UnityEngine
 			Host.Register(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public Transform transform { get { return (Transform)components[0]; } }
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
 			get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -176,7 +173,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 
 		public Vector3 position
@@ -190,8 +186,6 @@ namespace UnityEngine
 			get { return parent == null ? localRot : parent.rotation * localRot; }
 			set { localRot = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
 		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
