@@ -60,7 +60,8 @@ namespace UnityEngine
 			destroyQueue.Clear();
 			triggers.Clear();
 			held.Clear(); down.Clear(); up.Clear();
-			mouse = lastMouse = mouseDelta = new Vector2(Screen.width / 2, Screen.height / 2);
+			mouse = lastMouse = new Vector2(Screen.width / 2, Screen.height / 2);
+			mouseDelta = Vector2.zero;
 			pendingLevel = null;
 			Time.Reset();
 			Screen.lockCursor = false;
