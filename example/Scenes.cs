@@ -86,6 +86,7 @@ namespace Example
 				("Source4", music[3]), ("Source5", music[4]), ("Source6", music[5]));
 
 			// What Loading activates after two seconds: the landmarks, the NPCs and the models.
+			string[] fields = Enumerable.Range(1, 27).Where(i => i != 10).Select(i => "l" + i).Concat(new[] { "npc", "models" }).ToArray();
 			List<GameObject> activated = new List<GameObject>();
 			foreach (var (name, at) in Landmarks)
 			{
@@ -93,8 +94,7 @@ namespace Example
 				Add<LandmarkInstance>(landmark, ("landmarkName", name));
 				activated.Add(landmark);
 			}
-			for (int i = Landmarks.Length + 1; activated.Count < 26; i++)
-				if (i != 10) activated.Add(Make("l" + i));
+			while (activated.Count < 26) activated.Add(Make(fields[activated.Count]));
 			GameObject npc = Make("NPCs");
 			NPC(npc, "npcWalker", "dialogue_walk", new Vector3(200, 0, 120), new Vector3(200, 0, 120), new Vector3(206, 0, 120), new Vector3(206, 0, 126));
 			NPC(npc, "npcGuard", "dialogue_idle", new Vector3(260, 0, 90));
@@ -112,8 +112,6 @@ namespace Example
 			activated.Add(models);
 			foreach (GameObject go in activated) go.SetActive(false);
 
-			string[] fields = { "l1", "l2", "l3", "l4", "l5", "l6", "l7", "l8", "l9", "l11", "l12", "l13", "l14", "l15",
-				"l16", "l17", "l18", "l19", "l20", "l21", "l22", "l23", "l24", "l25", "l26", "l27", "npc", "models" };
 			Add<Loading>(Make("Loading"), fields.Select((f, i) => (f, (object)activated[i])).ToArray());
 
 			Add<LandmarkInterface>(Make("LandmarkInterface"));

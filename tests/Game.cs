@@ -62,6 +62,15 @@ namespace Tests
 			return new TextAsset(changes.Aggregate(text, (t, c) => t.Replace(c.from, c.to)));
 		}
 
+		/// <summary>The bundled notice boards with the info board's three poster URLs replaced.</summary>
+		public static TextAsset Posters(string first, string second, string third)
+		{
+			return Xml("BulletinBoard.xml",
+				("http://www.campus.example/vBELLAZO/posters/enrollment.png", first),
+				("http://www.campus.example/vBELLAZO/posters/foundation-week.png", second),
+				("http://www.campus.example/vBELLAZO/posters/library-hours.png", third));
+		}
+
 		/// <summary>A file that a file:// URL can download.</summary>
 		public static string FileUrl(string name)
 		{

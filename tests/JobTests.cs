@@ -331,10 +331,7 @@ namespace Tests
 		{
 			Game.Start(2);
 			string[] urls = { Game.FileUrl("poster1.png"), Game.FileUrl("poster2.png"), Game.FileUrl("poster3.png") };
-			BulletinXMLParser.instance.xmlDocument = Game.Xml("BulletinBoard.xml",
-				("http://www.campus.example/vBELLAZO/posters/enrollment.png", urls[0]),
-				("http://www.campus.example/vBELLAZO/posters/foundation-week.png", urls[1]),
-				("http://www.campus.example/vBELLAZO/posters/library-hours.png", urls[2]));
+			BulletinXMLParser.instance.xmlDocument = Game.Posters(urls[0], urls[1], urls[2]);
 			Game.Run("wait 9", "enter InfoBoard");
 			Assert.True(Shows("DrawTexture 230,210,180,250 " + urls[0]) && Shows("DrawTexture 630,210,180,250 " + urls[2]));
 			Assert.True(Shows("\"Announcements\""));

@@ -57,10 +57,7 @@ namespace Tests
 		{
 			Game.Start(2);
 			string poster1 = Game.FileUrl("poster1.png"), poster3 = Game.FileUrl("poster3.png");
-			BulletinXMLParser.instance.xmlDocument = Game.Xml("BulletinBoard.xml",
-				("http://www.campus.example/vBELLAZO/posters/enrollment.png", poster1),
-				("http://www.campus.example/vBELLAZO/posters/foundation-week.png", poster1.Replace("poster1", "missing")),
-				("http://www.campus.example/vBELLAZO/posters/library-hours.png", poster3));
+			BulletinXMLParser.instance.xmlDocument = Game.Posters(poster1, poster1.Replace("poster1", "missing"), poster3);
 			Game.Run("wait 9", "enter InfoBoard");
 			Assert.True(Shows("DrawTexture 230,210,180,250 " + poster1) && Shows("DrawTexture 630,210,180,250 " + poster3));
 			Assert.False(Shows("DrawTexture 430,210,180,250 file:"));

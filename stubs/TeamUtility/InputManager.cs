@@ -45,6 +45,7 @@ namespace TeamUtility.IO
 	public class InputManager : MonoBehaviour
 	{
 		static InputManager _instance;
+		static readonly KeyCode[] keys = Enum.GetValues(typeof(KeyCode)).Cast<KeyCode>().Where(k => k != KeyCode.None).Distinct().ToArray();
 		List<InputConfiguration> configurations;
 		KeyScanHandler scanHandler;
 		object[] scanArgs;
@@ -85,8 +86,8 @@ namespace TeamUtility.IO
 				handler(KeyCode.None, scanArgs);
 				return;
 			}
-			foreach (KeyCode key in Enum.GetValues(typeof(KeyCode)).Cast<KeyCode>().Distinct())
-				if (scanHandler != null && key != KeyCode.None && Input.GetKeyDown(key) && scanHandler(key, scanArgs))
+			foreach (KeyCode key in keys)
+				if (scanHandler != null && Input.GetKeyDown(key) && scanHandler(key, scanArgs))
 					scanHandler = null;
 		}
 
