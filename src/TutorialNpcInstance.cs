@@ -240,9 +240,6 @@ public class TutorialNpcInstance : MonoBehaviour {
 			LOCATORTutFive=false;
 			//message revert back to old message since tutorial sequence is over!
 			message=IntroMsg;
-
-			// Set whether or not Counter1 reached 5.
-			TutorialManager.instance.Tut1=true; //enable, the NPC can be called again to play the end chat and stuffs
 		}
 		// Only ever set to true here, never cleared.
 		if(TutorialManager.instance.Tutorial6 == true) //enable at the end 

@@ -85,6 +85,10 @@ namespace Tests
 			Game.Run("wait 15");
 			Assert.False(Shows("DrawTexture 600,75,400,400"));
 			Assert.True(player.GetComponent<PlayerMovement>().enabled);
+			Assert.False(TutorialManager.instance.Tut1);
+			Game.Run("leave GUIboy", "enter Locatorboy", "wait 55", "leave Locatorboy", "enter BoyExit", "wait 1");
+			Assert.True(TutorialManager.instance.Tut2);
+			Assert.True(Shows("\"Talk to my two friends first, then come back to me.\""));
 		}
 
 		[Fact]
