@@ -62,14 +62,15 @@ public class BulletinXMLParser : MonoBehaviour {
 		yield return www;
 		if(www.error == null){
 			// Setting this before parsing does no harm: parsing completes within this frame,
-			// before any waiting coroutine resumes.
+			// before any waiting coroutine resumes, and a body that is not XML falls back to the
+			// bundled file.
 			loadBulletinXML = true;
 			Debug.Log ("Loaded: bulletinBoard.xml");
 			XmlDocument xmlDoc = new XmlDocument();
 			// Stops the parser from fetching external resources that the downloaded document
 			// references.
 			xmlDoc.XmlResolver = null;
-			xmlDoc.LoadXml(www.text);
+			try { xmlDoc.LoadXml(www.text); } catch (XmlException) { loadLocalXML(); yield break; }
 			loadConfigOffline(xmlDoc);
 		}else{
 			Debug.Log ("ERROR: "+ www.error);

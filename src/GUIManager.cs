@@ -639,7 +639,7 @@ public class GUIManager : MonoBehaviour {
 		}
 
 		if(isBottomDescription){
-			changeBottomDescription("customize your audio settings.", bottomDescriptionStyle);
+			changeBottomDescription("customize your video settings.", bottomDescriptionStyle);
 		}
 		
 	}
@@ -708,9 +708,9 @@ public class GUIManager : MonoBehaviour {
 				// comes back only if it was showing before.
 				if(chex){ enableMinimap (chex);}
 				
-				// In a sub-page the branch above has already closed the settings menu. Here it is
-				// reopened on the list, and the menu buttons and minimap are hidden again so the
-				// tour stays covered.
+				// In a sub-page the branch above has already closed the settings menu and resumed the
+				// game. Here it is reopened on the list, the game is paused again, and the menu
+				// buttons and minimap are hidden again so the tour stays covered.
 				if(audioSettings || videoSettings || keySettings){
 					// A pending key scan is cancelled before saving, so the stored bindings match
 					// what was shown.
@@ -722,6 +722,7 @@ public class GUIManager : MonoBehaviour {
 					enableSettings("audio", false);
 					enableSettings("key", false);
 					enableSettingMenu(true);
+					enableOtherComponents(false);
 					showMenubuttons = false; 
 					showMinimap = false;
 					smallMinimapIndicator = false;

@@ -25,9 +25,10 @@ public class LoadVirtualBELLAZO : MonoBehaviour
 		GameObject[] allGO = GameObject.FindObjectsOfType<GameObject>();
 		for (var i = 0; i < allGO.Length; i++)
 		{
-			if(i == 0)
+			// This loader's own object stays, so its Update goes on to load the tour.
+			if(allGO[i] == gameObject)
 			{
-				break;
+				continue;
 			}
 			GameObject.Destroy(allGO[i]);
 		}

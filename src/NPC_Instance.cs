@@ -113,9 +113,9 @@ public class NPC_Instance : MonoBehaviour
 	#region On Trigger Enter
 	void OnTriggerEnter (Collider other)
 	{
-		// && binds before ||, so a collider named Player always passes. A collider named Graphics
-		// passes only while no NPC is in use.
-		if (other.name == "Player" || other.name == "Graphics" && getNPCDisablerInfo() == false)
+		// The Player or its Graphics collider passes only while no NPC is in use, so a second NPC
+		// neither talks nor saves the muted volume.
+		if ((other.name == "Player" || other.name == "Graphics") && getNPCDisablerInfo() == false)
 		{
 			// The current sfx volume is saved before disableOtherNPC mutes it, so trigger exit can
 			// restore it.
@@ -162,6 +162,7 @@ public class NPC_Instance : MonoBehaviour
 		NPC_Disabler.instance.usingNPC = choice;
 		if(choice == true)
 		{
+			NPC_Disabler.instance.usingNpcName = name;
 			SettingsConfig.instance.sfxVolume = 0;
 		}
 		else
@@ -189,11 +190,11 @@ public class NPC_Instance : MonoBehaviour
 	#region On Trigger Exit
 	/// <summary>
 	/// Unity runs this trigger handler as a coroutine. dialogue_walk and friendly wave for 1 second
-	/// before walking again.
+	/// before walking again. Only the NPC in use is let go; leaving one that stayed out does nothing.
 	/// </summary>
 	IEnumerator OnTriggerExit (Collider other)
 	{
-		if(other.name == "Player" || other.name == "Graphics")
+		if((other.name == "Player" || other.name == "Graphics") && NPC_Disabler.instance.usingNpcName == name)
 		{
 			disableOtherNPC(false);
 			animation.Stop();

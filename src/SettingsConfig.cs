@@ -76,6 +76,10 @@ public class SettingsConfig : MonoBehaviour
 		// The camera is looked up under the object named "Player", so renaming that object or
 		// moving the camera out of its hierarchy leaves mainCamera null.
 		mainCamera = player.GetComponentInChildren<Camera>();
+		// The kept instance takes them too, so a reloaded scene's new Player gets the stored
+		// settings.
+		_instance.player = player;
+		_instance.mainCamera = mainCamera;
 		}
 	// Update is called once per frame
 	void Update()

@@ -128,7 +128,8 @@ public class SoundManager : MonoBehaviour
 
             GameObject S1 = getGameObject(CurrentSourceActive);
             // If CurrentSourceActive reaches 6 this asks for 7, which getGameObject maps back to
-            // Source1, so more than six tracks per loop reuse sources.
+            // Source1; the count then starts again at 1, so more than six tracks per loop reuse
+            // sources in turn.
             GameObject S2 = getGameObject(CurrentSourceActive + 1);
 
             Debug.Log("Playing " + S1);
@@ -137,6 +138,8 @@ public class SoundManager : MonoBehaviour
             S2.audio.PlayOneShot(Soundtracks[CurrentTrack]);
 
             CurrentSourceActive += 1;
+            if (CurrentSourceActive > 6)
+                CurrentSourceActive = 1;
 
             StartCoroutine(FadeUpDown(S2.audio, S1.audio, FadeLength));
 

@@ -55,8 +55,8 @@ public class TutorialNpcInstance : MonoBehaviour {
 	private bool LOCATORTutIntro, LOCATORTutOne, LOCATORTutTwo, LOCATORTutThree, LOCATORTutFour, LOCATORTutFive;
 	
 	/// <summary>
-	/// Cleared as the first action of GUITutorial and LocatorTutorial, so repeated OnGUI passes
-	/// start the sequence only once. resetNPCTut sets it back.
+	/// Cleared as the first action of GUITutorial, LocatorTutorial and endTutorial, so repeated
+	/// OnGUI passes start the sequence only once. resetNPCTut sets it back.
 	/// </summary>
 	private bool guiStart = true; //skip the guistart function
 	
@@ -204,7 +204,8 @@ public class TutorialNpcInstance : MonoBehaviour {
 				   else
 				   {
 					   TutorialManager.instance.drawGUI("Congratulations! now you know the basics of virtual bellazo, you can now start your virtual tour!, \n I will send you now to Virtual BellaZo!! Good luck and have fun!", rectDialogBox, npcDialogTexture);
-					   StartCoroutine(endTutorial(15.0f));
+					   if(guiStart==true)
+						   StartCoroutine(endTutorial(15.0f));
 				   }
 				}
 			
@@ -261,6 +262,7 @@ public class TutorialNpcInstance : MonoBehaviour {
 	/// only this component.
 	/// </summary>
 	IEnumerator endTutorial(float seconds) { //exit everything
+		guiStart=false; //start once
 		yield return new WaitForSeconds(seconds);
 		Destroy(player); //destroy unity's first person controller
 		AutoFade.LoadLevel(2,2,1,Color.black);
@@ -288,11 +290,11 @@ public class TutorialNpcInstance : MonoBehaviour {
 		yield return new WaitForSeconds(50f);
 		MoveNextEndTutorial("Locator5");
 		message="Oh Hi there! I will show you how to use the Landmark Locator!";
+		revertAnimation();
 		// "haha" matches none of the names checked in OnGUI, Update or MoveNextTutorial, so the
 		// NPC stops running its tutorial branch.
 		npcName="haha";
 		enableComponents(true);
-		revertAnimation();
 	}
 	/// <summary>
 	/// Same staggering as LocatorTutorial. GUI steps switch at 5, 15, 24, 37 and 44 s, and the
@@ -313,8 +315,8 @@ public class TutorialNpcInstance : MonoBehaviour {
 		MoveNextEndTutorial("GUI5");
 		message="Hi! now that you know the basics, Let's talk about the Heads-Up Display";
 		enableComponents(true);
-		npcName="haha";
 		revertAnimation();
+		npcName="haha";
 	}
 	/// <summary>
 	/// Fades out at once, then after the delay switches the step and fades back in. Only GUIboy and

@@ -104,7 +104,8 @@ public class XMLParser : MonoBehaviour {
 			Debug.Log ("Loaded virtualBELLAZO.xml");
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
-			xmlDoc.LoadXml(www.text);
+			// A body that is not XML falls back to the bundled file, as a failed download does.
+			try { xmlDoc.LoadXml(www.text); } catch (XmlException) { loadLocalXML(); yield break; }
 			loadConfigOffline (xmlDoc);
 			loadXML=true;
 		}

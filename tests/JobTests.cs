@@ -129,6 +129,7 @@ namespace Tests
 			Assert.Equal(3, Application.loadedLevel);
 			Game.Run("wait 3.5");
 			Assert.Equal(2, Application.loadedLevel);
+			Assert.Null(Game.Find("TutorialManager"));
 			GameObject flight = Game.Find("FlightCamera");
 			Game.Run("wait 5");
 			Assert.Same(flight, Game.Find("FlightCamera"));
@@ -249,6 +250,9 @@ namespace Tests
 			Assert.True(Shows("Box 500,232,65,38 \"25\"") && Shows("Box 580,332,39,38 \"d\""));
 			Game.Run("click 590 340");
 			Assert.Equal(1, Game.Find("Music6").audio.volume);
+			Game.Run("click 60 480");
+			Assert.True(Shows("\"CTRLS SETTINGS\"") && Time.timeScale == 0);
+			Assert.False(Game.Find("Player").GetComponent<MouseLook>().enabled);
 		}
 
 		[Fact]
@@ -371,6 +375,10 @@ namespace Tests
 			Assert.False(NPC_Interface.instance.showNPCDialog);
 			Assert.True(walker.animation.IsPlaying("NPC_Walk"));
 			Assert.NotEqual(stopped, walker.transform.position);
+			Game.Run("enter npcWalker", "enter npcGuard", "leave npcGuard");
+			Assert.True(Shows("\"Hello! The library is open until eight in the evening.\""));
+			Game.Run("enter npcGuard", "leave npcWalker", "leave npcGuard", "wait 1.5");
+			Assert.Equal(0.3f, Game.Find("Player").audio.volume);
 		}
 
 		[Fact]
@@ -402,6 +410,11 @@ namespace Tests
 			Assert.Equal((true, false), (music[1].isPlaying, music[2].isPlaying));
 			Game.Run("wait 14");
 			Assert.Equal("Evening Song", music[2].clip.name);
+			Game.Start(2);
+			SoundManager.instance.Soundtracks = Enumerable.Range(1, 8).Select(i => new AudioClip("Track" + i, i < 8 ? 3 : 20)).ToArray();
+			Game.Run("wait 12");
+			for (int i = 0; i < 6; i++) music[i] = Game.Find("Music" + (i + 1)).audio;
+			Assert.Equal(("Track7", "Track8"), (music[0].clip.name, music[1].clip.name));
 		}
 	}
 }
