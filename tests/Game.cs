@@ -41,6 +41,12 @@ namespace Tests
 		public static void TutorialToGuides()
 		{
 			Start(1);
+			StepsToGuides();
+		}
+
+		/// <summary>The tutorial's steps, from its start until step 5 enables the guides.</summary>
+		public static void StepsToGuides()
+		{
 			Run("wait 20", "mouse 700 360", "wait 14", "key UpArrow", "wait 16");
 		}
 

@@ -98,8 +98,8 @@ namespace Tests
 			Game.Run("click 180 650", "click 150 230", "click 427 310", "click 60 480", "click 60 480");
 			Game.Run("click 300 650", "click 200 285", "wait 8", "click 640 360", "wait 3");
 			Assert.Equal(1, Application.loadedLevel);
-			Game.Run("wait 20", "mouse 700 360", "wait 14", "key UpArrow", "wait 16", "enter GUIboy", "wait 50", "leave GUIboy",
-				"enter Locatorboy", "wait 55", "leave Locatorboy", "enter BoyExit", "wait 20");
+			Game.StepsToGuides();
+			Game.Run("enter GUIboy", "wait 50", "leave GUIboy", "enter Locatorboy", "wait 55", "leave Locatorboy", "enter BoyExit", "wait 20");
 			Assert.Equal(2, Application.loadedLevel);
 			Assert.Equal(0.75f, Game.Find("Player").audio.volume, 2);
 		}
