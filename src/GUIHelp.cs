@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using System.Collections;
 /// <summary>
 /// Paged help screen. The page count and image URLs come from the XMLParser keys "HelpLength" and
 /// "Help1" to "HelpN". Pages are 1-based in _currentIndex.
