@@ -222,10 +222,9 @@ public class GUILocator : MonoBehaviour {
 
     private void teleport()
     {
-        Transform transform = player.GetComponent<Transform>();
         // _currentLandmark indexes TravelPoints directly, so TravelPoints must list its points in
         // the same order as landmarks.
-        transform.position = FastTravel.instance.TravelPoints[_currentLandmark].GetComponent<Transform>().position;
+        player.transform.position = FastTravel.instance.TravelPoints[_currentLandmark].transform.position;
     }
 
 }

@@ -152,8 +152,8 @@ public class GUIManager : MonoBehaviour {
 		MusicManager = GameObject.Find ("MusicManager");
 		playerLocation = Player.transform; 
 		iconHalfSize = iconSize / 2;
-		pX = GetMapPos(playerLocation.transform.position.x, mapWidth, sceneWidth);
-		pZ = GetMapPos(playerLocation.transform.position.z, mapHeight, sceneHeight);
+		pX = GetMapPos(playerLocation.position.x, mapWidth, sceneWidth);
+		pZ = GetMapPos(playerLocation.position.z, mapHeight, sceneHeight);
 		// Centres the icon on the player: pX is the icon's middle, so half the icon size is taken
 		// off to get its top-left corner.
 		playerMapX = pX-iconHalfSize; 
@@ -814,7 +814,7 @@ public class GUIManager : MonoBehaviour {
 						enableOtherComponents(false);
 					}	
 				} else {
-					GUI.DrawTexture (buttonRec2, btnHelpHover);;
+					GUI.DrawTexture (buttonRec2, btnHelpHover);
 				}
 			}
 			if (buttonRec3.Contains (Event.current.mousePosition)) {

@@ -104,7 +104,7 @@ public class LandmarkInterface : MonoBehaviour
 		rectPic = new Rect(0,0, InfoWidth , InfoHeight -120);
 		if(isEnabled == true)
 		{
-			GUI.DrawTexture(new Rect(-2, -2, (float)(Screen.width + 10), (float)(Screen.height + 10)), bg);
+			GUI.DrawTexture(new Rect(-2, -2, Screen.width + 10, Screen.height + 10), bg);
 			GUI.Label (new Rect (InfoXpos, InfoYpos - 65, InfoWidth, InfoHeight), virtualBELLAZO, styleTitle1);
 			GUI.Label (new Rect (InfoXpos + 173, InfoYpos - 60, InfoWidth, InfoHeight), onlinecampustour, styleTitle2);
 			GUI.DrawTexture(new Rect(InfoXpos, InfoYpos, InfoWidth, InfoHeight), bginfo);
@@ -174,7 +174,7 @@ public class LandmarkInterface : MonoBehaviour
 			
 			if(isNext.Equals(false))
 			{
-				GUILayout.BeginArea(new Rect(InfoXpos + 0, InfoYpos + 100, InfoWidth, InfoHeight -120));
+				GUILayout.BeginArea(new Rect(InfoXpos, InfoYpos + 100, InfoWidth, InfoHeight -120));
 		    	GUILayout.TextArea (LDesc, styleInfo, GUILayout.Width(InfoWidth));
 		    	GUILayout.EndArea ();
 		   	}	

@@ -48,7 +48,7 @@ public class SettingsConfig : MonoBehaviour
 			// scene, the gameObject access on the next line throws.
 			if (_instance == null)
 				{
-				_instance = FindObjectOfType(typeof(SettingsConfig)) as SettingsConfig;
+				_instance = FindObjectOfType<SettingsConfig>();
 				DontDestroyOnLoad(_instance.gameObject);
 				}
 			

@@ -172,7 +172,7 @@ public class SoundManager : MonoBehaviour
 
         // The interrupt fade already took 1 second, and EndInterrupt fades back over 1 more, so
         // the wait covers the clip's remaining length minus both fades.
-        float waitfor = (with.length - 2);
+        float waitfor = with.length - 2;
         S1.audio.Pause();
         if (waitfor > 0)
         {

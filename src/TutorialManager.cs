@@ -69,7 +69,7 @@ public class TutorialManager : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				_instance = FindObjectOfType(typeof(TutorialManager)) as TutorialManager;
+				_instance = FindObjectOfType<TutorialManager>();
 				DontDestroyOnLoad(_instance.gameObject);
 			}
 			
@@ -254,9 +254,8 @@ public class TutorialManager : MonoBehaviour
 			{
 			TutorialNumber = 2;
 			//When guide1 is done, the mouse must move before continuing
-			Vector2 zero = new Vector2(0,0);
 			// Blocks the next step until the mouse actually rotates the view.
-			while(MouseLook.instance.RotationVelocity.x == zero.x && MouseLook.instance.RotationVelocity.y == zero.y)
+			while(MouseLook.instance.RotationVelocity.x == 0 && MouseLook.instance.RotationVelocity.y == 0)
 				{
 				yield return null;
 				}//wait for mouse to move
@@ -315,7 +314,7 @@ public class TutorialManager : MonoBehaviour
 		StartCoroutine(FadeIn());
 		// Each step stays on screen for its delay plus 3 seconds, for example 5 seconds for the
 		// 2-second steps, before fading out.
-		yield return new WaitForSeconds((seconds + 3.0f));
+		yield return new WaitForSeconds(seconds + 3.0f);
 		StartCoroutine(FadeOut(tut));
 		}
 		
