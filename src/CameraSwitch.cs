@@ -48,7 +48,7 @@ public class CameraSwitch : MonoBehaviour {
 		GUIManager.instance.showMenubuttons = choice;
 		camera1.enabled = choice;
 		// Exactly one of the two cameras is enabled at any time.
-		camera2.enabled = (choice) ? false : true;
+		camera2.enabled = !choice;
 		SoundManager.instance.startPlaying = choice;
 	}
 }

@@ -172,14 +172,14 @@ public class LandmarkInterface : MonoBehaviour
 			}
 
 			
-			if(isNext.Equals(false))
+			if(isNext == false)
 			{
 				GUILayout.BeginArea(new Rect(InfoXpos, InfoYpos + 100, InfoWidth, InfoHeight -120));
 		    	GUILayout.TextArea (LDesc, styleInfo, GUILayout.Width(InfoWidth));
 		    	GUILayout.EndArea ();
 		   	}	
 
-			if(isNext.Equals(true))
+			if(isNext == true)
 			{
 				GUILayout.BeginArea(new Rect(InfoXpos, InfoYpos + 100, InfoWidth, InfoHeight -120));
 				GUI.DrawTexture(rectPic, landmarkPic);

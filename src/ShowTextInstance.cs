@@ -39,7 +39,7 @@ public class ShowTextInstance : MonoBehaviour
 		showOfficeDialog = false;
 			// Waits until the XML parser finishes, because the office lookup depends on the parsed
 			// data.
-			while(!XMLParser.instance.loadXML==true)
+			while(!XMLParser.instance.loadXML)
 				{
 				yield return null;
 				}//wait for something
@@ -52,7 +52,7 @@ public class ShowTextInstance : MonoBehaviour
 		{
 		// The box is hidden while any other menu or dialog is open. Its top-left sits at a quarter
 		// of the screen width and height, for example at (480, 270) on a 1920x1080 screen.
-		if(showOfficeDialog == true && GUIManager.instance.showHelp == false && GUIManager.instance.showLocator == false && GUIManager.instance.showSettings == false && GUIManager.instance.showSettings == false && LandmarkInterface.instance.isEnabled == false && GUIManager.instance.DialogBoxEnable == false)
+		if(showOfficeDialog == true && GUIManager.instance.showHelp == false && GUIManager.instance.showLocator == false && GUIManager.instance.showSettings == false && LandmarkInterface.instance.isEnabled == false && GUIManager.instance.DialogBoxEnable == false)
 			{
 			//Draw the text box and the rules for it
 			GUIManager.instance.printText(new Rect(Screen.width / 2 - Screen.width / 2 / 2, Screen.height / 2 - Screen.height / 2 / 2, 500, 250), textDescription, TextStyle);
