@@ -161,14 +161,14 @@ public class BulletinBoardInterface : MonoBehaviour {
 				Rect posterZone = new Rect();
 				
 				float width = Screen.width;
-				float sampleSize = width/2;
-				float nextSize = sampleSize/2;
-				float next2Size = nextSize/2;
+				float halfWidth = width/2;
+				float quarterWidth = halfWidth/2;
+				float eighthWidth = quarterWidth/2;
 				
 				// The content height comes from heightofInput, which the board sets to 40 per row,
 				// so every row can be scrolled into view. A content width of zero means there is
 				// no horizontal scrolling.
-				scrollViewVector = GUI.BeginScrollView(new Rect (-40,205, width-nextSize+155, sampleSize-next2Size-150), scrollViewVector, new Rect (0, 0,0, heightofInput ));
+				scrollViewVector = GUI.BeginScrollView(new Rect (-40,205, width-quarterWidth+155, halfWidth-eighthWidth-150), scrollViewVector, new Rect (0, 0,0, heightofInput ));
 				int counter = 0;
 				//show the list of faculties
 				foreach(string faculty in ListofFaculities){

@@ -84,14 +84,14 @@ public class GUIHelp : MonoBehaviour {
 	}
 	
 	public void displayHelpContent(){
-		float width = Screen.height;
-		float sampleSize = width/2;
-		float nextSize = sampleSize/2;
-		float next2Size = nextSize/2;
-		Rect btnLeft = new Rect (-15, sampleSize-40, 80, 80);
-		// With Screen.height 800, sampleSize is 400 and next2Size is 100. The right button then
+		float height = Screen.height;
+		float halfHeight = height/2;
+		float quarterHeight = halfHeight/2;
+		float eighthHeight = quarterHeight/2;
+		Rect btnLeft = new Rect (-15, halfHeight-40, 80, 80);
+		// With Screen.height 800, halfHeight is 400 and eighthHeight is 100. The right button then
 		// sits at x = 1240, and both buttons at y = 360.
-		Rect btnRight = new Rect (sampleSize+next2Size*8+40, sampleSize-40, 80, 80);
+		Rect btnRight = new Rect (halfHeight+eighthHeight*8+40, halfHeight-40, 80, 80);
 		drawImages();
 		if(btnLeft.Contains(Event.current.mousePosition)){
 			if(Event.current.type == EventType.mouseDown && Event.current.button == 0){

@@ -105,23 +105,23 @@ public class GUILocator : MonoBehaviour {
     public void displayLocatorContent()
     {
         float width = Screen.width;
-        float startY = width / 2;
-        float startX = startY / 2;
+        float halfWidth = width / 2;
+        float quarterWidth = halfWidth / 2;
 
-        float stopX = startX / 2;
-        float stopY = stopX / 2;
-        float height2 = 30f;
+        float eighthWidth = quarterWidth / 2;
+        float sixteenthWidth = eighthWidth / 2;
+        float rowHeight = 30f;
 
-        float var = 32;
+        float rowSpacing = 32;
 
         // The content rect has zero width and a height of 32 per landmark, so only vertical
         // scrolling happens; for example, 10 landmarks give a height of 320.
-        scrollViewVector = GUI.BeginScrollView(new Rect(50, 190, width - stopY - 20, startY - stopX - 150), scrollViewVector, new Rect(0, 0, 0, height));
+        scrollViewVector = GUI.BeginScrollView(new Rect(50, 190, width - sixteenthWidth - 20, halfWidth - eighthWidth - 150), scrollViewVector, new Rect(0, 0, 0, height));
         int count = 0;
         foreach (string landmark in landmarks)
         {
 
-            Rect rect = new Rect(0, var * count, 330, height2);
+            Rect rect = new Rect(0, rowSpacing * count, 330, rowHeight);
             GUI.DrawTexture(rect, locatorTextureNormal);
             GUIManager.instance.printText(rect, landmark, gui);
             // Row rects are cached only while fewer than landmarkLength are stored, so they are

@@ -232,13 +232,13 @@ public class GUIManager : MonoBehaviour {
 	
 	public void drawImages(int _currentIndex)
 	{
-		float w  = Screen.width;  
-		float h  = w/2;
+		float width  = Screen.width;  
+		float halfWidth  = width/2;
 
-		float hh = h/2;
-		float hhh = hh/2; 
+		float quarterWidth = halfWidth/2;
+		float eighthWidth = quarterWidth/2; 
 
-		Rect rec = new Rect(412,188, 540, h-hhh-150);
+		Rect rec = new Rect(412,188, 540, halfWidth-eighthWidth-150);
 
 		GUI.DrawTexture(rec, GUILocator.instance.images[_currentIndex]);
 	}
@@ -275,20 +275,21 @@ public class GUIManager : MonoBehaviour {
 	/// chosen by panel, with settings taking priority over locator and locator over help.
 	/// </summary>
 	void displayOtherGUIElements(){
-		float w  = Screen.width;  
-		float h  = w/2;
+		float width  = Screen.width;  
+		float halfWidth  = width/2;
 
-		float hh = h/2;
-		float hhh = hh/2; 
+		float quarterWidth = halfWidth/2;
+		float eighthWidth = quarterWidth/2; 
 
 		// Hides the NPC dialog while a panel covers the screen. The back button turns it on again.
 		if (NPC_Disabler.instance.usingNPC) {
 									NPC_Interface.instance.showNPCDialog = false;
 								}
 		
-		// Band height is h - hhh - 110. Example: width 1280 gives 640 - 160 - 110 = 370.
-		Rect rec2 = new Rect(-2, 170, w+10, h-hhh-110);
-		Rect fullRec = new Rect(-2, -2, w+10, Screen.height+10);
+		// Band height is halfWidth - eighthWidth - 110. Example: width 1280 gives 640 - 160 - 110
+		// = 370.
+		Rect rec2 = new Rect(-2, 170, width+10, halfWidth-eighthWidth-110);
+		Rect fullRec = new Rect(-2, -2, width+10, Screen.height+10);
 		Rect schoolNameRec = new Rect(Screen.width/2+170, Screen.height/2+250, 50,50);
 
 
