@@ -50,8 +50,8 @@ public class BulletinBoardInterface : MonoBehaviour {
 	
 	
 	
-	float h = 35;
-	float hh = 40;	
+	float rowHeight = 35;
+	float rowSpacing = 40;	
 	
 	[SerializeField]
 	private Texture2D bg;
@@ -172,9 +172,9 @@ public class BulletinBoardInterface : MonoBehaviour {
 				int counter = 0;
 				//show the list of faculties
 				foreach(string faculty in ListofFaculities){
-					// Rows are hh (40) apart but only h (35) tall, which leaves a 5 px gap. For
-					// example, row index 3 starts at y = 120.
-					posterZone = new Rect(180, hh*counter, 718, h);
+					// Rows are rowSpacing (40) apart but only rowHeight (35) tall, which leaves a 5 px
+					// gap. For example, row index 3 starts at y = 120.
+					posterZone = new Rect(180, rowSpacing*counter, 718, rowHeight);
 					GUI.DrawTexture (posterZone, inputBGnormal);
 					GUIManager.instance.printText(posterZone,faculty, gui);
 					

@@ -92,8 +92,8 @@ public class Loading : MonoBehaviour
 		StartCoroutine(enableLandmark(2, models));
 	}
 
-	private float 	size 			= 50f;
-	private float 	size2 			= 180f;
+	private float 	spinnerSize		= 50f;
+	private float 	loadingBGSize	= 180f;
 	[SerializeField]
 	private float	rotAngle		= 90.0f;
 	[SerializeField]
@@ -169,15 +169,15 @@ public class Loading : MonoBehaviour
 			Vector2 pivot		= new Vector2((Screen.width / 2), (Screen.height / 2));
 			
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), BG);
-			GUI.DrawTexture (new Rect ((Screen.width - size2)/2, (Screen.height - size2)/2, 
-			                           size2, size2), loadingBG);	
+			GUI.DrawTexture (new Rect ((Screen.width - loadingBGSize)/2, (Screen.height - loadingBGSize)/2, 
+			                           loadingBGSize, loadingBGSize), loadingBG);	
 			
 			// Changes GUI.matrix for the rest of this OnGUI, so only the spinner drawn after it
 			// rotates. With a 1920 width, (1920-50)/2 = 935 centres the 50 px spinner on the
 			// pivot.
 			GUIUtility.RotateAroundPivot(rotAngle % 360, pivot);
-			GUI.DrawTexture (new Rect ((Screen.width - size)/2, (Screen.height - size)/2, 
-			                           size, size), loadingTexture1);			
+			GUI.DrawTexture (new Rect ((Screen.width - spinnerSize)/2, (Screen.height - spinnerSize)/2, 
+			                           spinnerSize, spinnerSize), loadingTexture1);			
 		}
 	}
 }
