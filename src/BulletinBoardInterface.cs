@@ -211,8 +211,8 @@ public class BulletinBoardInterface : MonoBehaviour {
 	//methods
 	# region method to show menu buttons
 	
-	public void displayBulletinInterface(bool bol){
-		isEnabled = bol;
+	public void displayBulletinInterface(bool choice){
+		isEnabled = choice;
 	}
 	
 	

@@ -106,14 +106,14 @@ public class BulletinXMLParser : MonoBehaviour {
 	}
 	
 	
-	void xmlHelperMultiple(string name, XmlNode Items, string Add){
-		storage.Add (name+Add+1, Items.FirstChild.InnerXml);
-		storage.Add (name+Add+2, Items.FirstChild.NextSibling.InnerXml);
-		storage.Add (name+Add+3, Items.LastChild.InnerXml);
+	void xmlHelperMultiple(string name, XmlNode node, string suffix){
+		storage.Add (name+suffix+1, node.FirstChild.InnerXml);
+		storage.Add (name+suffix+2, node.FirstChild.NextSibling.InnerXml);
+		storage.Add (name+suffix+3, node.LastChild.InnerXml);
 	}
 	
-	void xmlHelperSingle(string mod, string name, XmlNode Items){
-		storage.Add (mod + name, Items.InnerText);
+	void xmlHelperSingle(string board, string name, XmlNode node){
+		storage.Add (board + name, node.InnerText);
 	}
 	void loadLocalXML(){
 		

@@ -193,9 +193,9 @@ public class LandmarkInterface : MonoBehaviour
 	/// Leaves isNext as it is. The close button resets isNext to false, so a panel reopened after
 	/// closing starts on the description.
 	/// </summary>
-	public void displayOnOff(bool bol, string title, string desc)
+	public void displayOnOff(bool choice, string title, string desc)
 	{
-		isEnabled = bol;
+		isEnabled = choice;
 		LDesc = desc;
 		LTitle = title;
 	}

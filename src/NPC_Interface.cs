@@ -98,12 +98,12 @@ public class NPC_Interface : MonoBehaviour
 	/// Name and type are stored but only the message is drawn. Passing false with nulls hides the
 	/// box and clears its content.
 	/// </summary>
-	public void showInterface(bool c, string n, string t, string m)
+	public void showInterface(bool choice, string name, string type, string message)
 	{
-		enableDialogBox(c);
-		setNPCName(n);
-		setNPCType(t);
-		setNPCMessage (m);
+		enableDialogBox(choice);
+		setNPCName(name);
+		setNPCType(type);
+		setNPCMessage (message);
 	}
 
 	public void enableDialogBox (bool choice)

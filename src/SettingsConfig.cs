@@ -94,19 +94,19 @@ public class SettingsConfig : MonoBehaviour
 		{
 		mainCamera.fieldOfView = fov;
 	}
-	public void updateAudio(float mtV, float sX,float msV)
+	public void updateAudio(float master, float sfx,float music)
 		{
 		//Change the audio settings
-		AudioListener.volume = mtV;
+		AudioListener.volume = master;
 		// Sound effects volume is taken from the AudioSource on the player object, while music
 		// volume is applied to all six music objects, which must all be assigned.
-		player.GetComponent<AudioSource>().volume = sX;
-		music1.GetComponent<AudioSource>().volume = msV;
-		music2.GetComponent<AudioSource>().volume = msV;
-		music3.GetComponent<AudioSource>().volume = msV;
-		music4.GetComponent<AudioSource>().volume = msV;
-		music5.GetComponent<AudioSource>().volume = msV;
-		music6.GetComponent<AudioSource>().volume = msV;
+		player.GetComponent<AudioSource>().volume = sfx;
+		music1.GetComponent<AudioSource>().volume = music;
+		music2.GetComponent<AudioSource>().volume = music;
+		music3.GetComponent<AudioSource>().volume = music;
+		music4.GetComponent<AudioSource>().volume = music;
+		music5.GetComponent<AudioSource>().volume = music;
+		music6.GetComponent<AudioSource>().volume = music;
 	}
 	public void updateQualitySettings(int level)
 		{
@@ -138,13 +138,13 @@ public class SettingsConfig : MonoBehaviour
 	/// The parameter order is forward, backward, right, left, which differs from the order in which
 	/// the fields are assigned.
 	/// </summary>
-	public void updateKeySettings(string fw, string bw, string rg, string lf)
+	public void updateKeySettings(string forward, string backward, string right, string left)
 		{
 		//Update the keys
-		ForwardKey = fw;
-		BackwardKey = bw;
-		LeftKey = lf;
-		RightKey = rg;
+		ForwardKey = forward;
+		BackwardKey = backward;
+		LeftKey = left;
+		RightKey = right;
 		}
 	/// <summary>
 	/// Only resets the stored values; InputManager bindings stay as they are until

@@ -182,24 +182,24 @@ public class SoundManager : MonoBehaviour
     }
 
 
-    GameObject getGameObject(int tracks)
+    GameObject getGameObject(int source)
     {
-        if (tracks == 1)
+        if (source == 1)
             return Source1;
 
-        if (tracks == 2)
+        if (source == 2)
             return Source2;
 
-        if (tracks == 3)
+        if (source == 3)
             return Source3;
 
-        if (tracks == 4)
+        if (source == 4)
             return Source4;
 
-        if (tracks == 5)
+        if (source == 5)
             return Source5;
 
-        if (tracks == 6)
+        if (source == 6)
             return Source6;
 
         // Any value outside 1 to 6 falls back to Source1.

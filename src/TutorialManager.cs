@@ -322,10 +322,10 @@ public class TutorialManager : MonoBehaviour
 	
 	#region Tutorial Checkers
 	// Enable or disable nessesary booleans each step //
-	private void enableTutorial(string n, bool choice)
+	private void enableTutorial(string tut, bool choice)
 		{
 		// Unknown names are ignored, so a misspelled step name never shows and never hides.
-		switch(n)
+		switch(tut)
 			{
 			case "intro":
 			intro = choice;

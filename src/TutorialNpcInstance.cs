@@ -322,10 +322,10 @@ public class TutorialNpcInstance : MonoBehaviour {
 	/// Fades out at once, then after the delay switches the step and fades back in. Only GUIboy and
 	/// Locatorboy add to their counters.
 	/// </summary>
-	IEnumerator MoveNextTutorial (string n, float seconds, string msg) {
+	IEnumerator MoveNextTutorial (string step, float seconds, string msg) {
 		StartCoroutine(FadeOut());
 		yield return new WaitForSeconds(seconds); //wait sometime before going next...
-		MoveNextBoolTutorial(n, msg);
+		MoveNextBoolTutorial(step, msg);
 		//add to counter
 		if(npcName == "Locatorboy"){ //ADD COUNTER2
 			Counter2++; 
@@ -334,56 +334,56 @@ public class TutorialNpcInstance : MonoBehaviour {
 			Counter1++;
 		}
 	}
-	private void MoveNextEndTutorial (string n) {
-		if(n =="GUI5")
+	private void MoveNextEndTutorial (string step) {
+		if(step =="GUI5")
 			GUITutFive=false;
-		if(n =="Locator5")
+		if(step =="Locator5")
 			LOCATORTutFive=false;
 	}
 	/// <summary>
 	/// Each step clears the one before it, so while the steps run in order one step flag is set per
 	/// tutorial. Any name updates the message.
 	/// </summary>
-	private void MoveNextBoolTutorial (string bol, string msg) {
+	private void MoveNextBoolTutorial (string step, string msg) {
 		//===========GUI BOOLEAN SETTERS==============
-		if(bol == "GUI1"){
+		if(step == "GUI1"){
 			GUITutIntro=false;
 			GUITutOne = true;
 		}
-		if(bol == "GUI2"){
+		if(step == "GUI2"){
 			GUITutOne=false;
 			GUITutTwo = true;
 		}
-		if(bol == "GUI3"){
+		if(step == "GUI3"){
 			GUITutTwo=false;
 			GUITutThree = true;
 		}
-		if(bol == "GUI4"){
+		if(step == "GUI4"){
 			GUITutThree=false;
 			GUITutFour = true;
 		}
-		if(bol == "GUI5"){
+		if(step == "GUI5"){
 			GUITutFour=false;
 			GUITutFive = true;
 		}
 		//===========LOCATOR BOOLEAN SETTERS==============
-		if(bol == "Locator1"){
+		if(step == "Locator1"){
 			LOCATORTutIntro=false;
 			LOCATORTutOne = true;
 		}
-		if(bol == "Locator2"){
+		if(step == "Locator2"){
 			LOCATORTutOne=false;
 			LOCATORTutTwo = true;
 		}
-		if(bol == "Locator3"){
+		if(step == "Locator3"){
 			LOCATORTutTwo=false;
 			LOCATORTutThree = true;
 		}
-		if(bol == "Locator4"){
+		if(step == "Locator4"){
 			LOCATORTutThree=false;
 			LOCATORTutFour = true;
 		}
-		if(bol == "Locator5"){
+		if(step == "Locator5"){
 			LOCATORTutFour=false;
 			LOCATORTutFive = true;
 		}

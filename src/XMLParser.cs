@@ -69,12 +69,12 @@ public class XMLParser : MonoBehaviour {
 	/// Stores the first child under name and the second under name+suffix. For example, "Lib" with
 	/// "Desc" gives keys "Lib" and "LibDesc", which matches XMLStorage's TName+"Desc".
 	/// </summary>
-	private void xmlHelperMultiple (string name, XmlNode Items, string Add) {
-		storage.Add(name,Items.FirstChild.InnerXml);
-		storage.Add(name+Add,Items.FirstChild.NextSibling.InnerXml);
+	private void xmlHelperMultiple (string name, XmlNode node, string suffix) {
+		storage.Add(name,node.FirstChild.InnerXml);
+		storage.Add(name+suffix,node.FirstChild.NextSibling.InnerXml);
 	}
-	private void xmlHelperSingle (string name, XmlNode Items) {
-		storage.Add(name,Items.FirstChild.InnerXml);
+	private void xmlHelperSingle (string name, XmlNode node) {
+		storage.Add(name,node.FirstChild.InnerXml);
 	}
 	//load local xml
 	private void loadLocalXML () {
@@ -133,21 +133,21 @@ public class XMLStorage {
 	public string OfficeCode, Officename; //utilized office values
 	public bool enabledMap; //disable map buttons
 	//construcotr
-	public XMLStorage (string n, string type) {
+	public XMLStorage (string name, string type) {
 		XMLType=type; //choose - type of xml to parse
 		if(XMLType == "landmark") {
-			TName=n; //n name
+			TName=name; //landmark name
 			setLandmarkValues(); //for name
 			getXMLValues(); //output
 		//maps are enabled
 		enabledMap = true;
 		}
 		if(XMLType == "bulletin") {
-			bulletinName=n;
+			bulletinName=name;
 			getXMLValues();
 		}
 		if(XMLType == "office") {
-			OfficeCode=n;
+			OfficeCode=name;
 			getXMLValues();
 		}
 	}
