@@ -217,10 +217,10 @@ public class TutorialManager : MonoBehaviour
 		
 		// With duration at 0.2, the rate is 1.5 alpha per second, so a full fade takes about 0.67
 		// seconds.
-		float f = 0.3f/ duration; // create the value to be lerped
+		float rate = 0.3f/ duration; // create the value to be lerped
 		while( alpha < 1)
 			{
-			alpha += Time.deltaTime * f; // update the alpha value at the specified speed
+			alpha += Time.deltaTime * rate; // update the alpha value at the specified speed
 			yield return 0;
 			}//while
 		}//IEnumerator FadeIn 
@@ -229,11 +229,11 @@ public class TutorialManager : MonoBehaviour
 
 	IEnumerator FadeOut(string tut)
 		{
-		float f = 0.3f/ duration; // create the value to be lerped
+		float rate = 0.3f/ duration; // create the value to be lerped
 		// Alpha can overshoot below 0 or above 1, but GUI.color clamps it.
 		while( alpha > 0)
 			{
-			alpha -= Time.deltaTime * f; // update the alpha value at the specified speed
+			alpha -= Time.deltaTime * rate; // update the alpha value at the specified speed
 			yield return 0;
 			}//while
 		StartCoroutine(MoveToNextTutorial(tut));

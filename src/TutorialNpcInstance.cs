@@ -469,16 +469,16 @@ public class TutorialNpcInstance : MonoBehaviour {
 	IEnumerator FadeIn () { //lower the time the faster the fade in
 		// With duration 0.2 the rate is 0.3/0.2 = 1.5 per second, so a fade from 0 to 1 takes
 		// about 0.67 s.
-		float dur = 0.3f/duration; //change the value for adjusting whatever
+		float rate = 0.3f/duration; //change the value for adjusting whatever
 		while (alpha < 1.0f) {
-			alpha += Time.deltaTime * dur;
+			alpha += Time.deltaTime * rate;
 			yield return null;
 		}
 	}
 	IEnumerator FadeOut () {
-		float dur = 0.3f/duration;
+		float rate = 0.3f/duration;
 		while (alpha > 0.0f) {
-			alpha -= Time.deltaTime * dur;
+			alpha -= Time.deltaTime * rate;
 			yield return null;
 		}
 	}
