@@ -161,21 +161,21 @@ public class GUILocator : MonoBehaviour {
 
     private void displayLocatorButtons()
     {
-        Rect btnGoBack = new Rect(435, 460, 54, 54);
-        Rect lblGoBack = new Rect(500, 464, 100, 45);
-        Rect btnCancelHover = new Rect(435, 460, 54, 54);
+        Rect btnFastTravel = new Rect(435, 460, 54, 54);
+        Rect lblFastTravel = new Rect(500, 464, 100, 45);
+        Rect btnFastTravelHover = new Rect(435, 460, 54, 54);
 
         Rect btnShowLandmark = new Rect(715, 460, 54, 54);
-        Rect lblshowLandmark = new Rect(780, 464, 100, 45);
-        Rect btnCancelHover2 = new Rect(715, 460, 54, 54);
+        Rect lblShowLandmark = new Rect(780, 464, 100, 45);
+        Rect btnShowLandmarkHover = new Rect(715, 460, 54, 54);
 
-        GUI.DrawTexture(btnGoBack, GUIManager.instance.btnSettingsExit);
+        GUI.DrawTexture(btnFastTravel, GUIManager.instance.btnSettingsExit);
         GUI.DrawTexture(btnShowLandmark, GUIManager.instance.btnSettingsExit);
 
-        GUIManager.instance.printText(lblGoBack, "Fast Travel", GUIManager.instance.settingsBtnAllDescStyle);
-        GUIManager.instance.printText(lblshowLandmark, "Show in Minimap", GUIManager.instance.settingsBtnAllDescStyle);
+        GUIManager.instance.printText(lblFastTravel, "Fast Travel", GUIManager.instance.settingsBtnAllDescStyle);
+        GUIManager.instance.printText(lblShowLandmark, "Show in Minimap", GUIManager.instance.settingsBtnAllDescStyle);
 
-        if (btnGoBack.Contains(Event.current.mousePosition) || lblGoBack.Contains(Event.current.mousePosition))
+        if (btnFastTravel.Contains(Event.current.mousePosition) || lblFastTravel.Contains(Event.current.mousePosition))
         {
             if (Event.current.type == EventType.MouseDown)
             {
@@ -188,7 +188,7 @@ public class GUILocator : MonoBehaviour {
             }
             else
             {
-                GUI.DrawTexture(btnCancelHover, GUIManager.instance.btnExitHover);
+                GUI.DrawTexture(btnFastTravelHover, GUIManager.instance.btnExitHover);
             }
             GUIManager.instance.enableBottomDescription(false);
             if (!GUIManager.instance.isBottomDescription)
@@ -197,7 +197,7 @@ public class GUILocator : MonoBehaviour {
             }
         }
 
-        if (btnShowLandmark.Contains(Event.current.mousePosition) || lblshowLandmark.Contains(Event.current.mousePosition))
+        if (btnShowLandmark.Contains(Event.current.mousePosition) || lblShowLandmark.Contains(Event.current.mousePosition))
         {
             if (Event.current.type == EventType.MouseDown)
             {
@@ -210,7 +210,7 @@ public class GUILocator : MonoBehaviour {
             }
             else
             {
-                GUI.DrawTexture(btnCancelHover2, GUIManager.instance.btnExitHover);
+                GUI.DrawTexture(btnShowLandmarkHover, GUIManager.instance.btnExitHover);
             }
             GUIManager.instance.enableBottomDescription(false);
             if (!GUIManager.instance.isBottomDescription)

@@ -705,9 +705,9 @@ public class GUIManager : MonoBehaviour {
 					enableOtherComponents(true);
 					enableshowMenubuttons(true);
 				}
-				// chex holds the minimap state captured when the panel was opened, so the minimap
-				// comes back only if it was showing before.
-				if(chex){ enableMinimap (chex);}
+				// minimapWasShown holds the minimap state captured when the panel was opened, so the
+				// minimap comes back only if it was showing before.
+				if(minimapWasShown){ enableMinimap (minimapWasShown);}
 				
 				// In a sub-page the branch above has already closed the settings menu and resumed the
 				// game. Here it is reopened on the list, the game is paused again, and the menu
@@ -778,9 +778,9 @@ public class GUIManager : MonoBehaviour {
 			GUI.DrawTexture (buttonRec6, btnTutorialNormal); 
 			if (buttonRec6.Contains (Event.current.mousePosition)) {
 				if(Event.current.type == EventType.mouseDown){
-					// Each panel button saves the minimap state in chex before hiding the buttons,
-					// so the way back can restore it.
-					chex = checkMinimapStatus();
+					// Each panel button saves the minimap state in minimapWasShown before hiding the
+					// buttons, so the way back can restore it.
+					minimapWasShown = checkMinimapStatus();
 					enableshowMenubuttons(false);
 					// Loads scene index 1 directly, without the fade used when leaving.
 					Application.LoadLevel(1);
@@ -790,7 +790,7 @@ public class GUIManager : MonoBehaviour {
 			}
 			if (buttonRec.Contains (Event.current.mousePosition)) {
 				if(Event.current.type == EventType.mouseDown){
-					chex = checkMinimapStatus();
+					minimapWasShown = checkMinimapStatus();
 					enableshowMenubuttons(false);
 					if(showLocator){ 
 						enableLocator(false);
@@ -805,7 +805,7 @@ public class GUIManager : MonoBehaviour {
 			} 
 			if (buttonRec2.Contains (Event.current.mousePosition)) {
 				if(Event.current.type == EventType.mouseDown){	
-					chex = checkMinimapStatus();
+					minimapWasShown = checkMinimapStatus();
 					enableshowMenubuttons(false);
 					if(showHelp){ 
 						enableHelp(false);
@@ -820,7 +820,7 @@ public class GUIManager : MonoBehaviour {
 			}
 			if (buttonRec3.Contains (Event.current.mousePosition)) {
 				if(Event.current.type == EventType.mouseDown){
-					chex = checkMinimapStatus();
+					minimapWasShown = checkMinimapStatus();
 					enableshowMenubuttons(false);
 					if(showSettings){ 
 						enableSettingMenu(false);
@@ -849,7 +849,7 @@ public class GUIManager : MonoBehaviour {
 			}
 			if (buttonRec5.Contains (Event.current.mousePosition)) {
 				if(Event.current.type == EventType.mouseDown){
-					chex = checkMinimapStatus();
+					minimapWasShown = checkMinimapStatus();
 					enableshowMenubuttons(false);
 					if(DialogBoxEnable){ 
 						enableDialogBox (false);
@@ -869,7 +869,7 @@ public class GUIManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Leave confirmation. CONFIRM leaves the tour; CANCEL restores the buttons, unpauses, and
-	/// brings the minimap back if chex says it was on.
+	/// brings the minimap back if minimapWasShown says it was on.
 	/// </summary>
 	void displayReturnDialog(){
 		Rect rect = new Rect (100, 100, 420, 255);
@@ -910,9 +910,9 @@ public class GUIManager : MonoBehaviour {
 					enableDialogBox(false);
 					enableshowMenubuttons(true);
 					enableOtherComponents(true);
-					if(chex)
+					if(minimapWasShown)
 					{
-						enableMinimap(chex);
+						enableMinimap(minimapWasShown);
 					}
 				} else {
 					GUI.DrawTexture (MsgRec3, btnHover);
@@ -1385,7 +1385,7 @@ public class GUIManager : MonoBehaviour {
 	}
 	/// <summary>
 	/// Opening or closing help, the locator, the dialog or the settings menu always hides the full
-	/// minimap. Callers restore it from chex where needed.
+	/// minimap. Callers restore it from minimapWasShown where needed.
 	/// </summary>
 	public void enableHelp(bool choice){
 		showHelp = choice;
@@ -1428,7 +1428,7 @@ public class GUIManager : MonoBehaviour {
 		enableMinimap (false);
 
 	}
-	bool chex;
+	bool minimapWasShown;
 	public bool checkMinimapStatus(){
 		return showMinimap;
 	}
