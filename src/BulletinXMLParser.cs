@@ -92,12 +92,12 @@ public class BulletinXMLParser : MonoBehaviour {
 					xmlHelperMultiple(info.Attributes["name"].Value, info, "Img");
 				}
 				if(info.Name == "DepartmentalBulletin"){
-					XmlNodeList info2 = info.ChildNodes;
-					foreach(XmlNode info3 in info2){
+					XmlNodeList rows = info.ChildNodes;
+					foreach(XmlNode row in rows){
 						// The key is the board name plus the row's name attribute; for example,
 						// board X with row c1 gives "Xc1". Dictionary.Add throws on a repeated
 						// key.
-						xmlHelperSingle(info.Attributes["name"].Value,info3.Attributes["name"].Value, info3);
+						xmlHelperSingle(info.Attributes["name"].Value,row.Attributes["name"].Value, row);
 					}
 				}
 			}

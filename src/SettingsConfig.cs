@@ -171,20 +171,20 @@ public class SettingsConfig : MonoBehaviour
 	/// </summary>
 	public void RestoreDefaultKeySettings()
         {
-            var axisConfig1 = InputManager.GetAxisConfiguration("Keyboard", "Vertical");
-            var axisConfig3 = InputManager.GetAxisConfiguration("Keyboard", "Vertical");
-            var axisConfig5 = InputManager.GetAxisConfiguration("Keyboard", "Horizontal");
-            var axisConfig7 = InputManager.GetAxisConfiguration("Keyboard", "Horizontal");
+            var forwardAxis = InputManager.GetAxisConfiguration("Keyboard", "Vertical");
+            var backwardAxis = InputManager.GetAxisConfiguration("Keyboard", "Vertical");
+            var leftAxis = InputManager.GetAxisConfiguration("Keyboard", "Horizontal");
+            var rightAxis = InputManager.GetAxisConfiguration("Keyboard", "Horizontal");
 
-            SetKey(axisConfig1, KeyCode.UpArrow, true);
-            SetKey(axisConfig3, KeyCode.DownArrow, false);
-            SetKey(axisConfig5, KeyCode.LeftArrow, false);
-            SetKey(axisConfig7, KeyCode.RightArrow, true);
+            SetKey(forwardAxis, KeyCode.UpArrow, true);
+            SetKey(backwardAxis, KeyCode.DownArrow, false);
+            SetKey(leftAxis, KeyCode.LeftArrow, false);
+            SetKey(rightAxis, KeyCode.RightArrow, true);
 
-            SetAltKey(axisConfig1, KeyCode.W, true);
-            SetAltKey(axisConfig3, KeyCode.S, false);
-            SetAltKey(axisConfig5, KeyCode.A, false);
-            SetAltKey(axisConfig7, KeyCode.D, true);
+            SetAltKey(forwardAxis, KeyCode.W, true);
+            SetAltKey(backwardAxis, KeyCode.S, false);
+            SetAltKey(leftAxis, KeyCode.A, false);
+            SetAltKey(rightAxis, KeyCode.D, true);
         }
         /// <summary>
         /// Returning false leaves the scan running so the user can press another key; returning

@@ -42,25 +42,25 @@ public class XMLParser : MonoBehaviour {
 	public void loadConfigOffline (XmlDocument xmlDoc) {
 		// Each <landmark> element becomes one dictionary keyed by its children's "name"
 		// attributes. Dictionary.Add throws if a name repeats within one landmark.
-		XmlNodeList nodelist1 = xmlDoc.GetElementsByTagName ("landmark"); //first child
-		foreach (XmlNode node1 in nodelist1) {
-			XmlNodeList nodelist2 = node1.ChildNodes; //second child
+		XmlNodeList landmarkNodes = xmlDoc.GetElementsByTagName ("landmark"); //first child
+		foreach (XmlNode landmark in landmarkNodes) {
+			XmlNodeList children = landmark.ChildNodes; //second child
 			storage = new Dictionary<string, string>();
-			foreach (XmlNode node2 in nodelist2) {
-			if(node2.Name == "HelpLengthX") 
-					xmlHelperSingle(node2.Attributes["name"].Value,node2);
-			if(node2.Name == "landmarkDetails"){ 
-					xmlHelperMultiple(node2.Attributes["name"].Value,node2,"Desc");
+			foreach (XmlNode child in children) {
+			if(child.Name == "HelpLengthX") 
+					xmlHelperSingle(child.Attributes["name"].Value,child);
+			if(child.Name == "landmarkDetails"){ 
+					xmlHelperMultiple(child.Attributes["name"].Value,child,"Desc");
 					//add
 					SettingsConfig.instance.LandmarkCount++;
-					GUILocator.instance.landmarks.Add(node2.FirstChild.InnerXml);
+					GUILocator.instance.landmarks.Add(child.FirstChild.InnerXml);
 			}
-			if(node2.Name == "HelpContent") 
-				xmlHelperMultiple(node2.Attributes["name"].Value,node2,"Desc");
-			if(node2.Name == "NPCContent")
-				xmlHelperMultiple(node2.Attributes["name"].Value,node2,"Msg");
-			if(node2.Name == "OfficeContent")
-				xmlHelperSingle(node2.Attributes["name"].Value,node2);
+			if(child.Name == "HelpContent") 
+				xmlHelperMultiple(child.Attributes["name"].Value,child,"Desc");
+			if(child.Name == "NPCContent")
+				xmlHelperMultiple(child.Attributes["name"].Value,child,"Msg");
+			if(child.Name == "OfficeContent")
+				xmlHelperSingle(child.Attributes["name"].Value,child);
 			}
 			xmlDictionary.Add (storage);	
 		}
